@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Enemys : MonoBehaviour {
+
+	public enum AItype {
+		Attacker
+	};
+
+	public AItype AItypes;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MenuController : MonoBehaviour {
+	// Read by the main menu when it opens.
+	public static bool afterTutorial = false;
+	public static bool weaponLayout = false;
+}
