@@ -17,4 +17,12 @@ public abstract class Scene {
 	protected static void Run(float seconds) {
 		for (float t = 0; t < seconds; t += 1 / 30f) PlayerLoop.Frame(1 / 30f);
 	}
+
+	protected static GameObject[] Listed() {
+		return System.Array.FindAll(EnemyList.points, bug => bug);
+	}
+
+	protected static void KillListed() {
+		foreach (GameObject bug in Listed()) bug.GetComponent<Status>().ApplyDamage(1000, Vector3.zero);
+	}
 }
