@@ -216,6 +216,7 @@ public class Status : MonoBehaviour {
 		
 	}
 	public void ExplosionBody() {
+		if (player) return;
 		if (DeadbodyExplosion) { 
 			GameObject ExplosionBody = (GameObject)Instantiate(DeadbodyExplosion, Oldbody.transform.position, Oldbody.transform.rotation); 
 			Destroy(ExplosionBody, 3);

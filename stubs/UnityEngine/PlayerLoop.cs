@@ -76,21 +76,23 @@ namespace UnityEngine {
 		static void Kill(Object o) {
 			if (!o) return;
 			GameObject go = o as GameObject;
-			Component[] parts = go != null ? go.GetComponentsInChildren<Component>() : new Component[] { (Component)o };
+			// Kept before go counts as destroyed, and so as null.
+			bool whole = go != null;
+			Component[] parts = whole ? go.GetComponentsInChildren<Component>() : new Component[] { (Component)o };
 			foreach (Component c in parts) {
 				MonoBehaviour mb = c as MonoBehaviour;
 				if (mb != null && mb.awoken) Call(mb, "OnDestroy");
 			}
 			foreach (Component c in parts) {
 				c.destroyed = true;
-				if (go == null) {
+				if (!whole) {
 					c.gameObject.components.Remove(c);
 				} else {
 					c.gameObject.destroyed = true;
 					objects.Remove(c.gameObject);
 				}
 			}
-			if (go != null && (object)go.transform.parent != null) go.transform.parent = null;
+			if (whole && (object)go.transform.parent != null) go.transform.parent = null;
 		}
 	}
 }
