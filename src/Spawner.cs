@@ -83,7 +83,7 @@ public class Spawner : MonoBehaviour {
 
 	public bool Spawn()
 	{
-		// Returns false while cooling down, so WaveManager can try the next spawner.
+		// Returns false while cooling down or not Enabled, so WaveManager can try the next spawner.
 		if (timetemp > 0)
 			return false;
 		
@@ -96,7 +96,7 @@ public class Spawner : MonoBehaviour {
 			CreateMonster(positionSpawn);
 		}
 
-		if (ParticleSpawn){
+		if (Enabled && ParticleSpawn){
 			GameObject explosion = (GameObject)Instantiate(ParticleSpawn, positionSpawn.point, Quaternion.identity);
 			explosion.transform.forward = positionSpawn.normal; 
 			Destroy(explosion, 3);
@@ -104,7 +104,7 @@ public class Spawner : MonoBehaviour {
 
 		// The cooldown restarts even when Enabled is false.
 		timetemp = TimeSpawn;
-		return true;
+		return Enabled;
 	}
 
 

@@ -98,12 +98,12 @@ public class Status : MonoBehaviour {
 
 
 	/// <summary>
-	/// Reports the kill here only when AfterDead has not already done so.
+	/// Reports the kill here only for an enemy whose kill AfterDead has not already reported.
 	/// </summary>
 	void OnDestroy()
 	{
 		// check for kill
-		if(!killReported && WaveManager.instance)
+		if(!killReported && !player && WaveManager.instance)
 		if(WaveManager.instance) {
 			WaveManager.instance.EnemyKilled();
 		}

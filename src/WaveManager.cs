@@ -129,7 +129,7 @@ public class WaveManager : MonoBehaviour {
 								// Starting at currentIndex, the first spawner off cooldown spawns:
 								// at most one enemy per frame.
 								if(spawnerList[(i + currentIndex)%spawnerList.Length].Spawn()) {
-									currentIndex = (i + currentIndex)%spawnerList.Length;
+									currentIndex = (i + currentIndex + 1)%spawnerList.Length;
 									if(currentIndex == spawnerList.Length) currentIndex = 0;
 									break;
 								}

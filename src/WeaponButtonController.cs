@@ -30,9 +30,9 @@ public class WeaponButtonController : MonoBehaviour {
 			
 			if(value == true) {
 				// Only the first material's texture changes.
-				backgorundObject.GetComponent<MeshRenderer>().materials[0].SetTexture(0, selectedTexture);
+				backgorundObject.GetComponent<MeshRenderer>().materials[0].mainTexture = selectedTexture;
 			} else {
-				backgorundObject.GetComponent<MeshRenderer>().materials[0].SetTexture(0, notSelectedTexture);
+				backgorundObject.GetComponent<MeshRenderer>().materials[0].mainTexture = notSelectedTexture;
 			}
 		}
 

@@ -65,11 +65,11 @@ public class InterfaceTests : Scene {
 		TextMesh price = button.priceObjects[1].AddComponent<TextMesh>();
 
 		button.Select(true);
-		Assert.Same(button.selectedTexture, material.GetTexture(0));
+		Assert.Same(button.selectedTexture, material.mainTexture);
 		Assert.True(button.selected);
 		Assert.False(button.priceObjects[0].activeSelf || button.priceObjects[1].activeSelf);
 		button.Select(false);
-		Assert.Same(button.notSelectedTexture, material.GetTexture(0));
+		Assert.Same(button.notSelectedTexture, material.mainTexture);
 
 		button.SetTextToPriceStribng("500", 1);
 		button.SetTextToPriceStribng("700", 0);

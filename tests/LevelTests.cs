@@ -133,7 +133,7 @@ public class LevelTests : Scene {
 
 		spawner.Enabled = false;
 		Run(3.1f);
-		Assert.True(spawner.Spawn());
+		Assert.False(spawner.Spawn());
 		Assert.False(spawner.Spawn());
 		Assert.Single(Listed());
 

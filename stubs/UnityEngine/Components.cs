@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine: rendering, physics and audio components and assets. Nothing is drawn or heard.
-using System.Collections.Generic;
 
 namespace UnityEngine {
 	public class Renderer : Component {
@@ -11,15 +10,7 @@ namespace UnityEngine {
 	}
 
 	public class Material : Object {
-		readonly Dictionary<int, Texture> textures = new Dictionary<int, Texture>();
-
-		public void SetTexture(int nameID, Texture value) { textures[nameID] = value; }
-
-		public Texture GetTexture(int nameID) {
-			Texture value;
-			textures.TryGetValue(nameID, out value);
-			return value;
-		}
+		public Texture mainTexture;
 	}
 
 	public class Texture : Object {}
