@@ -13,7 +13,7 @@ public class Spawner : MonoBehaviour {
 	public int SpawnedMax;
 	public int SpawnAreaSize;
 	public Terrain TerrainObj;
-	float timetemp;
+	float cooldown;
 	public bool AutoSpawn = false; // auto or manually
 
 	public WaveManager waveManager;
@@ -29,8 +29,8 @@ public class Spawner : MonoBehaviour {
 
 	// Update is called once per frame
 	void Update () {
-		if (timetemp > 0)
-			timetemp -= Time.deltaTime;
+		if (cooldown > 0)
+			cooldown -= Time.deltaTime;
 	}
 
 	/// <summary>
@@ -57,24 +57,24 @@ public class Spawner : MonoBehaviour {
 		int small = 12 + (10 - waveManager.difficultLevel) * 2;
 		int middle = small + (40 - small) / 2;
 
-		GameObject obji = null;
+		GameObject monster = null;
 		if(randNum < small) {
-			obji = (GameObject)Instantiate(ObjectSpawnMedium, positionSpawn.point, Quaternion.identity);
-			addtonavi(obji);
-			obji.GetComponent<Enemys>().AItypes = Enemys.AItype.Attacker;
+			monster = (GameObject)Instantiate(ObjectSpawnMedium, positionSpawn.point, Quaternion.identity);
+			addtonavi(monster);
+			monster.GetComponent<Enemys>().AItypes = Enemys.AItype.Attacker;
 		} else if(randNum < middle) {
-			obji = (GameObject)Instantiate(ObjectSpawnHull, positionSpawn.point, Quaternion.identity);
-			addtonavi(obji);
-			obji.GetComponent<Enemys>().AItypes = Enemys.AItype.Attacker;
+			monster = (GameObject)Instantiate(ObjectSpawnHull, positionSpawn.point, Quaternion.identity);
+			addtonavi(monster);
+			monster.GetComponent<Enemys>().AItypes = Enemys.AItype.Attacker;
 		} else {
-			obji = (GameObject)Instantiate(ObjectSpawnBig, positionSpawn.point, Quaternion.identity);
-			addtonavi(obji);
-			obji.GetComponent<Enemys>().AItypes = Enemys.AItype.Attacker;
+			monster = (GameObject)Instantiate(ObjectSpawnBig, positionSpawn.point, Quaternion.identity);
+			addtonavi(monster);
+			monster.GetComponent<Enemys>().AItypes = Enemys.AItype.Attacker;
 		}
 
 		if(waveManager.loopSpawn) {
 			// In loop mode speed grows by 2 for each difficulty level above 1.
-			obji.GetComponent<CharacterMotor>().movement.maxForwardSpeed += (waveManager.difficultLevel - 1) * 2;
+			monster.GetComponent<CharacterMotor>().movement.maxForwardSpeed += (waveManager.difficultLevel - 1) * 2;
 		}
 
 		WaveManager.instance.EnemyAdded();
@@ -84,7 +84,7 @@ public class Spawner : MonoBehaviour {
 	public bool Spawn()
 	{
 		// Returns false while cooling down or not Enabled, so WaveManager can try the next spawner.
-		if (timetemp > 0)
+		if (cooldown > 0)
 			return false;
 		
 
@@ -103,7 +103,7 @@ public class Spawner : MonoBehaviour {
 		}
 
 		// The cooldown restarts even when Enabled is false.
-		timetemp = TimeSpawn;
+		cooldown = TimeSpawn;
 		return Enabled;
 	}
 

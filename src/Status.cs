@@ -31,7 +31,7 @@ public class Status : MonoBehaviour {
 
 	float starttime;
 
-	Vector3 velositydamage;
+	Vector3 velocityDamage;
 
 	AudioSource audioSource;
 	void Start()
@@ -79,7 +79,7 @@ public class Status : MonoBehaviour {
 			Hp = Hpmax;
 			HpMaxCurrent = Hpmax;
 		}
-		timetemp = Time.time;
+		regenTime = Time.time;
 
 		audioSource = gameObject.AddComponent<AudioSource>();
 		audioSource.rolloffMode = AudioRolloffMode.Linear;
@@ -87,7 +87,7 @@ public class Status : MonoBehaviour {
 		starttime = Time.time;
 		
 	}
-	float timetemp;
+	float regenTime;
 
 	public void RestoreHP()
 	{
@@ -117,11 +117,11 @@ public class Status : MonoBehaviour {
 		}
 
 		// Regeneration runs once per second and only while alive.
-		if (Time.time > timetemp + 1)
+		if (Time.time > regenTime + 1)
 		{
 			if (Hp > 0)
 				Hp += Hpregen;
-			timetemp = Time.time;
+			regenTime = Time.time;
 		}
 		if(Hp > HpMaxCurrent)
 			Hp = HpMaxCurrent;
@@ -192,7 +192,7 @@ public class Status : MonoBehaviour {
 			Hp -= (int)damage;
 		}
 
-		velositydamage = velocity;
+		velocityDamage = velocity;
 
 		if (Hp <= 0) {
 			
@@ -218,8 +218,8 @@ public class Status : MonoBehaviour {
 	public void ExplosionBody() {
 		if (player) return;
 		if (DeadbodyExplosion) { 
-			GameObject ExplosionBody = (GameObject)Instantiate(DeadbodyExplosion, Oldbody.transform.position, Oldbody.transform.rotation); 
-			Destroy(ExplosionBody, 3);
+			GameObject explosion = (GameObject)Instantiate(DeadbodyExplosion, Oldbody.transform.position, Oldbody.transform.rotation); 
+			Destroy(explosion, 3);
 		}
 		Destroy(RootBody);
 	}
@@ -233,9 +233,9 @@ public class Status : MonoBehaviour {
 		
 		if (Deadbody)
 		{
-			GameObject dedbody = (GameObject)Instantiate(Deadbody, Oldbody.transform.position, Oldbody.transform.rotation);
-			CopyTransformsRecurse(Oldbody.transform,dedbody);
-			Destroy(dedbody, 3);
+			GameObject corpse = (GameObject)Instantiate(Deadbody, Oldbody.transform.position, Oldbody.transform.rotation);
+			CopyTransformsRecurse(Oldbody.transform,corpse);
+			Destroy(corpse, 3);
 		}
 		Destroy(RootBody );
 
@@ -254,7 +254,7 @@ public class Status : MonoBehaviour {
 		dst.transform.rotation = src.rotation;
 		dst.transform.localScale = src.localScale;
 		if (dst.rigidbody)
-			dst.rigidbody.velocity = velositydamage;
+			dst.rigidbody.velocity = velocityDamage;
 
 
 		foreach (Transform child in dst.transform) {

@@ -19,7 +19,7 @@ public class TutorialController : MonoBehaviour {
 	int waveBugKilled = 0;
 	GameObject currentWave;
 
-	bool taped = false;
+	bool tapped = false;
 
 	public Camera loaderCam;
 	public Camera mainCam;
@@ -55,13 +55,13 @@ public class TutorialController : MonoBehaviour {
 				continueText.SetActive(true);
 			}
 
-			// taped makes one touch advance one step. All fingers must lift before the next tap
+			// tapped makes one touch advance one step. All fingers must lift before the next tap
 			// counts, and each step waits tapeDelay first.
-			if(time <= 0 && (index == -1 || Input.touches.Length > 0 && taped == false)) {
-				taped = true;
+			if(time <= 0 && (index == -1 || Input.touches.Length > 0 && tapped == false)) {
+				tapped = true;
 				NewStep();
 			} else if(Input.touches.Length == 0) {
-				taped = false;
+				tapped = false;
 			}
 
 			time -= Time.deltaTime;

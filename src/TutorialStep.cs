@@ -14,7 +14,7 @@ public class TutorialStep : MonoBehaviour {
 	public float distanace;
 	public float speed;
 	float startPos;
-	float currentDistanace;
+	float currentDistance;
 	bool forwardDirection = true;
 
 	// Use this for initialization
@@ -25,32 +25,32 @@ public class TutorialStep : MonoBehaviour {
 		} else if(direction == ArrowDirection.up || direction == ArrowDirection.down) {
 			startPos = gameObject.transform.position.y;
 		}
-		currentDistanace = 0;
+		currentDistance = 0;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		if(forwardDirection) {
 			// speed is added per frame, not per second.
-			currentDistanace += speed;
+			currentDistance += speed;
 			// The arrow stops at each end and turns back.
-			if(currentDistanace > distanace) {
-				currentDistanace = distanace;
+			if(currentDistance > distanace) {
+				currentDistance = distanace;
 				forwardDirection = false;
 			}
 		} else {
-			currentDistanace -= speed;
-			if(currentDistanace < 0) {
-				currentDistanace = 0;
+			currentDistance -= speed;
+			if(currentDistance < 0) {
+				currentDistance = 0;
 				forwardDirection = true;
 			}
 		}
 
 		Vector3 pos = gameObject.transform.position;
 		if(direction == ArrowDirection.left || direction == ArrowDirection.right) {
-			pos.x = startPos + (direction == ArrowDirection.left ? -currentDistanace : currentDistanace);
+			pos.x = startPos + (direction == ArrowDirection.left ? -currentDistance : currentDistance);
 		} else if(direction == ArrowDirection.up || direction == ArrowDirection.down) {
-			pos.y = startPos + (direction == ArrowDirection.down ? -currentDistanace : currentDistanace);
+			pos.y = startPos + (direction == ArrowDirection.down ? -currentDistance : currentDistance);
 		}
 		gameObject.transform.position = pos;
 	}
