@@ -103,7 +103,7 @@ public class Status : MonoBehaviour {
 	void OnDestroy()
 	{
 		// check for kill
-		if(!killReported && !player && WaveManager.instance)
+		if(!killReported && !player)
 		if(WaveManager.instance) {
 			WaveManager.instance.EnemyKilled();
 		}
@@ -158,7 +158,7 @@ public class Status : MonoBehaviour {
 		if(FindObjectOfType<GameManager>())
 			FindObjectOfType<GameManager>().AddScore(Score);
 
-		if(FindObjectOfType<BugKilledTextSystem>() && !player) {
+		if(FindObjectOfType<BugKilledTextSystem>()) {
 			FindObjectOfType<BugKilledTextSystem>().AddText(deadBugText);
 		}
 

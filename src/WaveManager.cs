@@ -130,7 +130,6 @@ public class WaveManager : MonoBehaviour {
 								// at most one enemy per frame.
 								if(spawnerList[(i + currentIndex)%spawnerList.Length].Spawn()) {
 									currentIndex = (i + currentIndex + 1)%spawnerList.Length;
-									if(currentIndex == spawnerList.Length) currentIndex = 0;
 									break;
 								}
 							}
